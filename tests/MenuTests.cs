@@ -7,7 +7,6 @@ public class MenuTests : Play
 	[Fact]
 	public void OpensOnMainMenuSignedInWithTheNinjaMovingEveryTenFrames()
 	{
-		Load("MainMenu");
 		MainMenu menu = Object.FindObjectsOfType<MainMenu>()[0];
 		SpriteRenderer ninja = Find<SpriteRenderer>("ninja");
 		Assert.Contains("Authenticated", output.ToString());
@@ -22,7 +21,6 @@ public class MenuTests : Play
 	[Fact]
 	public void TutorialOpensWithOneClickAndClosesWithAnother()
 	{
-		Load("MainMenu");
 		MainMenu menu = Object.FindObjectsOfType<MainMenu>()[0];
 		AudioSource click = menu.GetComponent<AudioSource>();
 		menu.ShowTutorial();
@@ -37,7 +35,6 @@ public class MenuTests : Play
 	[Fact]
 	public void RateusOpensTheStorePage()
 	{
-		Load("MainMenu");
 		Object.FindObjectsOfType<MainMenu>()[0].Rateus("com.example.game");
 		Assert.Contains("https://play.google.com/store/apps/details?id=com.example.game", output.ToString());
 	}
@@ -45,7 +42,6 @@ public class MenuTests : Play
 	[Fact]
 	public void StartGameLoadsTheGameSceneAndRunsIt()
 	{
-		Load("MainMenu");
 		Object.FindObjectsOfType<MainMenu>()[0].StartGame();
 		Frames(30);
 		Assert.Equal("GameScene", SceneManager.GetActiveScene().name);

@@ -17,6 +17,7 @@ public abstract class Play
 		Console.SetOut(output);
 		Scenes.Register();
 		Hear(0, 0);
+		Load("MainMenu");
 	}
 
 	protected static void Frames(int count)
@@ -38,22 +39,21 @@ public abstract class Play
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	// From now on the microphone hears a square wave of that amplitude, whose loudness is amplitude × 100.
+	// Until that many seconds from now the microphone hears a square wave of loudness amplitude × 100.
 	protected static void Hear(float amplitude, float seconds)
 	{
-		int now = (int)(Time.time * 44100);
-		Microphone.input = new float[now + (int)(seconds * 44100)];
-		for (int i = now; i < Microphone.input.Length; i++)
+		Microphone.input = new float[(int)((Time.time + seconds) * 44100)];
+		for (int i = 0; i < Microphone.input.Length; i++)
 		{
 			Microphone.input[i] = i % 2 == 0 ? amplitude : -amplitude;
 		}
 	}
 
-	// Sets the player down at rest just above the top of a platform.
+	// Sets the player down on the top of a platform.
 	protected static void PutPlayerOn(Transform platform)
 	{
 		Transform player = GameObject.Find("PlayerSprite").transform;
-		player.position = new Vector3(platform.position.x, platform.position.y + platform.localScale.y / 2 + 0.51f, 0);
+		player.position = new Vector3(platform.position.x, platform.position.y + platform.GetComponent<SpriteRenderer>().bounds.extents.y + 0.5f, 0);
 		player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
 	}
 
