@@ -70,6 +70,15 @@ public static class Program
 		GameObject player = GameObject.Find("PlayerSprite");
 		string panel = GameObject.Find("GameOverPanel") ? "game over" : GameObject.Find("PausePanel") ? "pause" : GameObject.Find("TutorialImage") ? "tutorial" : "none";
 		string where = player ? string.Format(CultureInfo.InvariantCulture, "player ({0:F2}, {1:F2})", player.transform.position.x, player.transform.position.y) : "no player";
+		GameObject platforms = GameObject.Find("AllPlatforms");
+		if (platforms)
+		{
+			where += string.Format(CultureInfo.InvariantCulture, " platforms {0:F1}..{1:F1}", platforms.transform.GetChild(0).position.x, platforms.transform.GetChild(platforms.transform.childCount - 1).position.x);
+		}
+		foreach (Enemy enemy in UnityEngine.Object.FindObjectsOfType<Enemy>())
+		{
+			where += string.Format(CultureInfo.InvariantCulture, " enemy {0:F2}", enemy.transform.position.x);
+		}
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0}] t={1:F2}s {2} score={3} panel={4}", SceneManager.GetActiveScene().name, Time.time, where, SoundSC.currentScore, panel));
 	}
 }

@@ -23,7 +23,7 @@ public static class Scenes
 		menu.AddComponent<AudioSource>().clip = new AudioClip();
 		MainMenu mainMenu = menu.AddComponent<MainMenu>();
 		mainMenu.ninjaSprites = Sprites(4);
-		mainMenu.tutorialImage = Hidden("TutorialImage", null);
+		mainMenu.tutorialImage = Hidden("TutorialImage");
 	}
 
 	static void GameScene()
@@ -46,8 +46,8 @@ public static class Scenes
 		sound.slider.AddComponent<Slider>().value = 1;
 		sound.score = new GameObject("Score");
 		sound.score.AddComponent<Text>().text = "0";
-		sound.pausePanel = Hidden("PausePanel", null);
-		sound.gameOverPanel = Hidden("GameOverPanel", null);
+		sound.pausePanel = Hidden("PausePanel");
+		sound.gameOverPanel = Hidden("GameOverPanel");
 		sound.gameOverPanel.AddComponent<ShareScreenshot>();
 		sound.currentScoreText = Label("CurrentScore", sound.gameOverPanel);
 		sound.highScoreText = Label("HighScore", sound.gameOverPanel);
@@ -56,7 +56,7 @@ public static class Scenes
 		sound.gameOverSound = new AudioClip();
 
 		// Prefabs wait under an inactive holder, out of play.
-		Transform prefabs = Hidden("Prefabs", null).transform;
+		Transform prefabs = Hidden("Prefabs").transform;
 		PlatformSpawner spawner = new GameObject("PlatformSpawner").AddComponent<PlatformSpawner>();
 		spawner.platform = Platform("platform", prefabs, 0, 2);
 		spawner.platformenemy = EnemyPlatform(prefabs, 4, 1);
@@ -115,10 +115,9 @@ public static class Scenes
 		return parent;
 	}
 
-	static GameObject Hidden(string name, Transform parent)
+	static GameObject Hidden(string name)
 	{
 		GameObject hidden = new GameObject(name);
-		hidden.transform.SetParent(parent);
 		hidden.SetActive(false);
 		return hidden;
 	}

@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int frameCount;
 
 		public static void Frame()
@@ -68,11 +67,7 @@ namespace UnityEngine
 		// Calls the method of that name, private or public, as the engine calls its messages.
 		internal static void Send(Component component, string message, params object[] args)
 		{
-			Type type = component.GetType();
-			if (!methods.TryGetValue((type, message), out MethodInfo method))
-			{
-				methods[(type, message)] = method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			}
+			MethodInfo method = component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 

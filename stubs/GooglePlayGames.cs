@@ -2,6 +2,7 @@
 // signed in at once, and the best score of each leaderboard kept in memory.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -33,10 +34,6 @@ namespace GooglePlayGames
 		public void Authenticate(Action<bool> callback)
 		{
 			authenticated = configuration != null;
-			if (DebugLogEnabled)
-			{
-				Debug.Log("Play Games: sign-in " + (authenticated ? "done" : "not configured") + ", Google+ required: " + configuration?.requireGooglePlus);
-			}
 			callback(authenticated);
 		}
 
@@ -52,10 +49,7 @@ namespace GooglePlayGames
 
 		public void ShowLeaderboardUI()
 		{
-			foreach (KeyValuePair<string, long> board in best)
-			{
-				Console.WriteLine("Leaderboard " + board.Key + ": best " + board.Value);
-			}
+			Console.WriteLine("Leaderboards: " + (best.Count == 0 ? "no scores yet" : string.Join(", ", best.Select(board => board.Key + " best " + board.Value))));
 		}
 	}
 }
@@ -64,21 +58,16 @@ namespace GooglePlayGames.BasicApi
 {
 	public class PlayGamesClientConfiguration
 	{
-		internal bool requireGooglePlus;
-
 		public class Builder
 		{
-			bool requireGooglePlus;
-
 			public Builder RequireGooglePlus()
 			{
-				requireGooglePlus = true;
 				return this;
 			}
 
 			public PlayGamesClientConfiguration Build()
 			{
-				return new PlayGamesClientConfiguration { requireGooglePlus = requireGooglePlus };
+				return new PlayGamesClientConfiguration();
 			}
 		}
 	}

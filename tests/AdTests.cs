@@ -54,7 +54,7 @@ public class AdTests : Play
 		Load("MainMenu");
 		Object.FindObjectsOfType<MainMenu>()[0].ShowLeaderboard();
 		Assert.Single(Find<AudioSource>("Menu").played);
-		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: best 100", output.ToString());
+		Assert.Contains("YOUR_LEADERBOARD_ID best 100", output.ToString());
 	}
 
 	bool Shows(System.Action call)
