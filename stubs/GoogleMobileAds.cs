@@ -31,16 +31,16 @@ namespace GoogleMobileAds.Api
 		Bottom
 	}
 
-	public class InterstitialAd
+	/// <summary>A blank placeholder ad of either kind.</summary>
+	public class Ad
 	{
 		static int shown;
-		protected string kind = "interstitial";
-		readonly string adUnitId;
+		readonly string kind;
 		bool loaded;
 
-		public InterstitialAd(string adUnitId)
+		protected Ad(string kind)
 		{
-			this.adUnitId = adUnitId;
+			this.kind = kind;
 		}
 
 		public void LoadAd(AdRequest request)
@@ -55,21 +55,27 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			Console.WriteLine("Ad shown: " + kind + " " + adUnitId + " (" + ++shown + " ads shown)");
+			Console.WriteLine("Ad shown: " + kind + " (" + ++shown + " ads shown)");
 		}
 
 		public void Destroy()
 		{
 			loaded = false;
-			Console.WriteLine("Ad destroyed: " + kind + " " + adUnitId);
+			Console.WriteLine("Ad destroyed: " + kind);
 		}
 	}
 
-	public class NativeExpressAdView : InterstitialAd
+	public class InterstitialAd : Ad
 	{
-		public NativeExpressAdView(string adUnitId, AdSize adSize, AdPosition adPosition) : base(adUnitId)
+		public InterstitialAd(string adUnitId) : base("interstitial " + adUnitId)
 		{
-			kind = "banner " + adSize.width + "x" + adSize.height + " at " + adPosition;
+		}
+	}
+
+	public class NativeExpressAdView : Ad
+	{
+		public NativeExpressAdView(string adUnitId, AdSize adSize, AdPosition adPosition) : base("banner " + adSize.width + "x" + adSize.height + " at " + adPosition + " " + adUnitId)
+		{
 		}
 	}
 }

@@ -39,6 +39,7 @@ namespace UnityEngine
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localScale = original.transform.localScale;
 			copy.transform.eulerAngles = original.transform.eulerAngles;
+			// The first component is the Transform, copied above.
 			foreach (Component c in original.components.Skip(1))
 			{
 				copy.Attach(c.Clone());

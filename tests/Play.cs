@@ -16,7 +16,7 @@ public abstract class Play
 	{
 		Console.SetOut(output);
 		Scenes.Register();
-		Hear(0, 0);
+		Microphone.input = new float[0];
 		Load("MainMenu");
 	}
 
