@@ -55,12 +55,10 @@ namespace UnityEngine
 
 		static void Broadcast(string message)
 		{
-			foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.started))
+			// Checked as the loop goes, since a behaviour may load a scene.
+			foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.started && !b.gameObject.destroyed))
 			{
-				if (!behaviour.gameObject.destroyed)
-				{
-					Send(behaviour, message);
-				}
+				Send(behaviour, message);
 			}
 		}
 
