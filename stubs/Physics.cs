@@ -58,12 +58,16 @@ namespace UnityEngine
 						continue;
 					}
 					now.Add(self.id < box.gameObject.id ? (self, box.gameObject) : (box.gameObject, self));
-					if (overlapX > 0 && overlapY > 0 && overlapX < overlapY)
+					if (overlapX <= 0 || overlapY <= 0)
+					{
+						continue;
+					}
+					if (overlapX < overlapY)
 					{
 						body.transform.position += new Vector2(dx < 0 ? -overlapX : overlapX, 0);
 						velocity.x = 0;
 					}
-					else if (overlapX > 0 && overlapY > 0)
+					else
 					{
 						body.transform.position += new Vector2(0, dy < 0 ? -overlapY : overlapY);
 						velocity.y = 0;
