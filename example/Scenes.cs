@@ -30,7 +30,7 @@ public static class Scenes
 	{
 		new GameObject("AdManager").AddComponent<AdManager>();
 		Transform allPlatforms = new GameObject("AllPlatforms").transform;
-		Platform("platform", allPlatforms, 0, 6);
+		Platform("platform", allPlatforms, 6);
 
 		GameObject player = Piece("PlayerSprite", null, -2, -5.5f, 1, 1);
 		player.AddComponent<Rigidbody2D>();
@@ -58,7 +58,7 @@ public static class Scenes
 		// Prefabs wait under an inactive holder, out of play.
 		Transform prefabs = Hidden("Prefabs").transform;
 		PlatformSpawner spawner = new GameObject("PlatformSpawner").AddComponent<PlatformSpawner>();
-		spawner.platform = Platform("platform", prefabs, 0, 2);
+		spawner.platform = Platform("platform", prefabs, 2);
 		spawner.platformenemy = EnemyPlatform(prefabs, 4, 1);
 		spawner.platformenemy2 = EnemyPlatform(prefabs, 5, 1.5f);
 		spawner.platformenemy3 = EnemyPlatform(prefabs, 6, 2);
@@ -83,9 +83,9 @@ public static class Scenes
 		return piece;
 	}
 
-	static GameObject Platform(string name, Transform parent, float x, float width)
+	static GameObject Platform(string name, Transform parent, float width)
 	{
-		GameObject platform = Piece(name, parent, x, -7, width, 2);
+		GameObject platform = Piece(name, parent, 0, -7, width, 2);
 		platform.layer = groundLayer;
 		platform.AddComponent<BoxCollider2D>();
 		return platform;
@@ -94,7 +94,7 @@ public static class Scenes
 	// A platform whose first child is an enemy, one unit square standing on its top.
 	static GameObject EnemyPlatform(Transform parent, float width, float speed)
 	{
-		GameObject platform = Platform("platformenemy", parent, 0, width);
+		GameObject platform = Platform("platformenemy", parent, width);
 		GameObject enemy = Piece("enemy", platform.transform, 0, 0.75f, 1 / width, 0.5f);
 		enemy.tag = "enemy";
 		enemy.AddComponent<Rigidbody2D>();

@@ -10,7 +10,7 @@ namespace UnityEngine
 		protected readonly string name;
 		readonly List<string> calls = new List<string>();
 
-		public AndroidJavaObject(string className, params object[] args)
+		public AndroidJavaObject(string className)
 		{
 			name = className;
 		}

@@ -10,19 +10,20 @@ namespace UnityEngine
 	{
 		/// <summary>What the microphone hears: float samples at 44.1 kHz from the start of the run.</summary>
 		public static float[] input = new float[0];
+		internal const int sampleRate = 44100;
 		static float started;
 
 		// The clip holds what is heard from now on.
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
 			started = Time.time;
-			return new AudioClip { firstSample = (int)(Time.time * 44100), recorded = true };
+			return new AudioClip { firstSample = (int)(Time.time * sampleRate), recorded = true };
 		}
 
 		// Samples recorded so far; the first arrives at once.
 		public static int GetPosition(string deviceName)
 		{
-			return (int)((Time.time - started) * 44100) + 1;
+			return (int)((Time.time - started) * sampleRate) + 1;
 		}
 	}
 
@@ -61,7 +62,7 @@ namespace UnityEngine
 		// The samples just before the play position, which is the game time since Play.
 		public void GetOutputData(float[] samples, int channel)
 		{
-			int position = (int)((Time.time - playStart) * 44100);
+			int position = (int)((Time.time - playStart) * Microphone.sampleRate);
 			for (int i = 0; i < samples.Length; i++)
 			{
 				samples[i] = playing == null ? 0 : playing.Sample(position - samples.Length + i);
