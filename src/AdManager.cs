@@ -4,7 +4,8 @@ using GoogleMobileAds.Api;
 
 /// <summary>
 /// Keeps one instance across scene loads. A later copy, such as one created when the scene reloads,
-/// destroys its own GameObject in Awake.
+/// destroys its own GameObject in Awake. The banner is static, so the kept instance holds the one
+/// that a copy shows.
 /// </summary>
 public class AdManager : MonoBehaviour
 {
@@ -12,7 +13,7 @@ public class AdManager : MonoBehaviour
     private int cpt;
     private static AdManager instance = null;
     private InterstitialAd interstitial;
-    private NativeExpressAdView nativeExpressAdView;
+    private static NativeExpressAdView nativeExpressAdView;
 
     [Header("Ad Mob")]
     public string ADMOB_ANDROID_BANNER_ID = "YOUR_ADMOB_BANNER_ID";
@@ -30,6 +31,7 @@ public class AdManager : MonoBehaviour
             if (nativeExpressAdView != null)
             {
                 nativeExpressAdView.Destroy();
+                nativeExpressAdView = null;
             }
         }
         else
@@ -62,6 +64,10 @@ public class AdManager : MonoBehaviour
     public void RequestBanner()
     {
         string adUnitId = ADMOB_ANDROID_BANNER_ID;
+        if (nativeExpressAdView != null)
+        {
+            nativeExpressAdView.Destroy();
+        }
         nativeExpressAdView = new NativeExpressAdView(adUnitId,
             new AdSize(320, 80),
             AdPosition.Bottom);
@@ -73,6 +79,10 @@ public class AdManager : MonoBehaviour
     public void RequestInterstitial()
     {
         string adUnitId = ADMOB_ANDROID_INTERSTITIAL_ID;
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         // Create an interstitial.
         interstitial = new InterstitialAd(adUnitId);
         // Create an empty ad request.

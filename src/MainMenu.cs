@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
 			frameCount = 0;
 			ninjaSpriteRenderer.sprite = ninjaSprites[currentIndex];
 			currentIndex = currentIndex + 1;
-			if(currentIndex == ninjaSprites.Length - 1)
+			if(currentIndex == ninjaSprites.Length)
 			{
 				currentIndex = 0;
 			}

@@ -119,7 +119,7 @@ public class SoundSC : MonoBehaviour {
 			frameCount = 0;
 			spriteRenderer.sprite = ninjaAnimation[currentIndex];
 			currentIndex = currentIndex + 1;
-			if (currentIndex == ninjaAnimation.Length - 1)
+			if (currentIndex == ninjaAnimation.Length)
 			{
 				currentIndex = 0;
 			}
@@ -198,7 +198,10 @@ public class SoundSC : MonoBehaviour {
 			gameOverPanel.SetActive(true);
 			buttonAudioSource.PlayOneShot(gameOverSound);
 			UpdateGameOverUI();
-			adManager.ShowInterstitial();
+			if (adManager)
+			{
+				adManager.ShowInterstitial();
+			}
 		}
 	}
 
@@ -257,9 +260,8 @@ public class SoundSC : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D other)
 	{
 		// A point is scored for the first touch of each object that is not the first child of its
-		// parent. Retagging to "HasCollided" stops repeat points. It runs before the enemy check
-		// below, so a scored "enemy" object no longer matches that check.
-		if (other.gameObject.tag != "HasCollided" && other.gameObject.transform.GetSiblingIndex() != 0) 
+		// parent and not an enemy. Retagging to "HasCollided" stops repeat points.
+		if (other.gameObject.tag != "HasCollided" && other.gameObject.tag != "enemy" && other.gameObject.transform.GetSiblingIndex() != 0) 
 		{
 			print("score");
 			currentScore += 1;

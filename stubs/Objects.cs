@@ -16,10 +16,17 @@ namespace UnityEngine
 			return o != null && !o.destroyed;
 		}
 
-		// Deferred to the end of the frame, as the engine does.
+		// A GameObject goes at the end of the frame, as the engine does; anything else at once.
 		public static void Destroy(Object obj)
 		{
-			Engine.doomed.Add((GameObject)obj);
+			if (obj is GameObject gameObject)
+			{
+				Engine.doomed.Add(gameObject);
+			}
+			else
+			{
+				obj.destroyed = true;
+			}
 		}
 
 		public static void DontDestroyOnLoad(Object target)

@@ -14,10 +14,15 @@ public class AdTests : Play
 	}
 
 	[Fact]
-	public void GameSceneShowsABannerAndQuitDestroysTheHeldAds()
+	public void EachGameSceneShowsOneBannerThatTheMenuRemoves()
 	{
+		output.GetStringBuilder().Clear();
 		Load("GameScene");
-		Assert.Contains("Ad shown: banner 320x80 at Bottom", output.ToString());
+		Load("GameScene");
+		Assert.Equal(2, Count("Ad shown: banner 320x80 at Bottom"));
+		Assert.Equal(1, Count("Ad destroyed: banner"));
+		Load("MainMenu");
+		Assert.Equal(2, Count("Ad destroyed: banner"));
 		Engine.Quit();
 		Assert.Contains("Ad destroyed: interstitial", output.ToString());
 	}

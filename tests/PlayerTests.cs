@@ -88,15 +88,24 @@ public class PlayerTests : Play
 		Assert.Equal(0, game.GetComponent<Rigidbody2D>().velocity.x);
 	}
 
-	[Fact]
-	public void TouchingAnEnemyEndsTheGame()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TouchingAnEnemyEndsTheGame(bool enemyIsSecondChild)
 	{
 		GameObject platform = (GameObject)Object.Instantiate(Find<PlatformSpawner>("PlatformSpawner").platformenemy);
-		platform.transform.localPosition = new Vector3(40, -7, 0);
+		platform.transform.localPosition = new Vector3(400, -7, 0);
+		Transform enemy = platform.transform.GetChild(0);
+		if (enemyIsSecondChild)
+		{
+			new GameObject("decor").transform.SetParent(platform.transform);
+			enemy.SetParent(platform.transform);
+		}
 		Frames(1);
-		PutPlayerOn(platform.transform.GetChild(0));
+		PutPlayerOn(enemy);
 		Frames(1);
 		Assert.True(sound.gameOverPanel.activeSelf);
+		Assert.Equal(0, SoundSC.currentScore);
 		Assert.Equal(new[] { "die" }, sound.GetComponent<Animator>().triggers);
 		Assert.Equal(new[] { sound.gameOverSound }, sound.buttonAudioSource.played);
 	}

@@ -28,6 +28,6 @@ public class ShareTests : Play
 		Assert.Equal(Screen.height, BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20)));
 		Assert.Equal(1, Count("starts android.content.Intent"));
 		Assert.Contains("setAction(ACTION_SEND); putExtra(EXTRA_STREAM, android.net.Uri.parse(file://" + png + ")); putExtra(EXTRA_TEXT, WOW! I got 4 points", output.ToString());
-		Assert.Contains("setType(image/jpeg)", output.ToString());
+		Assert.Contains("setType(image/png)", output.ToString());
 	}
 }
