@@ -109,7 +109,7 @@ public static class Scenes
 	static Transform Parent(string name, GameObject prefab, float x, float y)
 	{
 		Transform parent = new GameObject(name).transform;
-		GameObject first = (GameObject)Object.Instantiate(prefab);
+		GameObject first = Object.Instantiate(prefab);
 		first.transform.localPosition = new Vector3(x, y, 0);
 		first.transform.SetParent(parent);
 		return parent;

@@ -168,7 +168,7 @@ public class PlatformSpawner : MonoBehaviour
 				if (rndVal == 1 || rndVal == 2 || rndVal == 3)
 				{
 
-					platformInstance = (GameObject)Instantiate(platform);
+					platformInstance = Instantiate(platform);
 					platformInstance.transform.localScale = platformScales[Random.Range(0, platformScales.Count)];
 
 				}
@@ -180,20 +180,20 @@ public class PlatformSpawner : MonoBehaviour
 					switch (rndVal2)
 					{
 						case 1:
-							platformInstance = (GameObject)Instantiate(platformenemy);
+							platformInstance = Instantiate(platformenemy);
 
 							break;
 
 						case 2:
-							platformInstance = (GameObject)Instantiate(platformenemy2);
+							platformInstance = Instantiate(platformenemy2);
 
 							break;
 
 						case 3:
-							platformInstance = (GameObject)Instantiate(platformenemy3);
+							platformInstance = Instantiate(platformenemy3);
 							break;
 						default:
-							platformInstance = (GameObject)Instantiate(platformenemy);
+							platformInstance = Instantiate(platformenemy);
 							break;
 					}
 
@@ -222,7 +222,7 @@ public class PlatformSpawner : MonoBehaviour
 		{
 			for (int i = startIndex; i < endIndex; i++)
 			{
-				GameObject platformInstance = (GameObject)Instantiate(platform);
+				GameObject platformInstance = Instantiate(platform);
 				GameObject go = allPlatforms.GetChild(allPlatforms.childCount - 1).gameObject;
 
 				// Same placement rule as above, using the preset scale chosen here.
@@ -240,7 +240,7 @@ public class PlatformSpawner : MonoBehaviour
 	{
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject spikeInstance = (GameObject)Instantiate(spike);
+			GameObject spikeInstance = Instantiate(spike);
 			GameObject go = allSpikes.GetChild(allSpikes.childCount - 1).gameObject;
 			// Spikes sit in a fixed row, 2.89 units apart, at the same y as the platforms.
 			spikeInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + 2.89f, -7f, 0f);
@@ -255,12 +255,12 @@ public class PlatformSpawner : MonoBehaviour
 			GameObject parralaxInstance;
 			if (i % 2 == 0)
 			{
-				parralaxInstance = (GameObject)Instantiate(tree);
+				parralaxInstance = Instantiate(tree);
 
 			}
 			else
 			{
-				parralaxInstance = (GameObject)Instantiate(tree2);
+				parralaxInstance = Instantiate(tree2);
 
 			}
 			GameObject go = allParallax.GetChild(allParallax.childCount - 1).gameObject;
@@ -280,7 +280,7 @@ public class PlatformSpawner : MonoBehaviour
 		{
 			GameObject parralaxInstance;
 
-			parralaxInstance = (GameObject)Instantiate(tube);
+			parralaxInstance = Instantiate(tube);
 			GameObject go = allParallax2.GetChild(allParallax2.childCount - 1).gameObject;
 			parralaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + Random.Range(20f, 25f), -2.51f, 2.00f);
 			parralaxInstance.transform.SetParent(allParallax2);
@@ -295,7 +295,7 @@ public class PlatformSpawner : MonoBehaviour
 		{
 			GameObject parralaxInstance;
 
-			parralaxInstance = (GameObject)Instantiate(back);
+			parralaxInstance = Instantiate(back);
 			GameObject go = allBackground.GetChild(allBackground.childCount - 1).gameObject;
 			// Background tiles are 24.39 units apart, so each one starts where the previous one
 			// ends.

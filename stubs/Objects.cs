@@ -34,9 +34,9 @@ namespace UnityEngine
 			((GameObject)target).kept = true;
 		}
 
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
-			return Copy((GameObject)original);
+			return Copy(original as GameObject) as T;
 		}
 
 		static GameObject Copy(GameObject original)
