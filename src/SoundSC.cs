@@ -37,7 +37,7 @@ public class SoundSC : MonoBehaviour {
 	/// Start replaces this value with Time.time. From then on it records when microphone recording
 	/// last started.
 	/// </summary>
-	private float timeSinceRestart = -0.75f;
+	private float recordingStartTime = -0.75f;
 	private bool checkOnce = true;
 
 	public AudioSource audioSource;
@@ -76,7 +76,7 @@ public class SoundSC : MonoBehaviour {
 		if (ad)  
 		
 		{
-			adManager = GameObject.Find("AdManager").GetComponent<AdManager>();
+			adManager = ad.GetComponent<AdManager>();
 		}
 
 
@@ -85,8 +85,7 @@ public class SoundSC : MonoBehaviour {
 		highScore = PlayerPrefs.GetInt("HighScore", 0);
 		spriteRenderer = transform.GetComponent<SpriteRenderer>();
 		rb = transform.GetComponent<Rigidbody2D>();
-		timeSinceRestart = Time.time;
-		timeSinceRestart = Time.time;
+		recordingStartTime = Time.time;
 
         // Records a looping 300-second, 44.1 kHz clip from the default device (null). The empty
         // loop blocks the main thread until the first sample has been written.
@@ -102,13 +101,13 @@ public class SoundSC : MonoBehaviour {
 		// Returns the mean absolute amplitude of the last 256 output samples. It sees the
 		// microphone only because the clip is playing through this AudioSource.
 		float[] data = new float[256]; 
-		float a = 0;
+		float sum = 0;
 		audioSource.GetOutputData(data, 0);
 		foreach (float s in data)
 		{ 
-			a += Mathf.Abs(s);
+			sum += Mathf.Abs(s);
 		}
-		return a / 256f;
+		return sum / data.Length;
 	}
 
 	void Animate()
@@ -147,9 +146,9 @@ public class SoundSC : MonoBehaviour {
 		Animate();
 
         // Restarts recording when the 300-second clip length has passed.
-        if (Time.time - timeSinceRestart > 300)
+        if (Time.time - recordingStartTime > 300)
         {
-            timeSinceRestart = Time.time;
+            recordingStartTime = Time.time;
             audioSource.clip = Microphone.Start(null, true, 300, 44100);
             while (!(Microphone.GetPosition(null) > 0)) { }
 
@@ -163,20 +162,20 @@ public class SoundSC : MonoBehaviour {
 		// The lower clamp keeps the division below from reaching zero. Thresholds are 3/value and
 		// 10/value. Example: a value of 0.5 gives 6 and 20, and a value of 1 gives 3 and 10.
 		sensitivitySlider.value = Mathf.Clamp(sensitivitySlider.value, 0.01f, 1f);
-		float value1 = (1f / sensitivitySlider.value) * 3f;
-		float value2 = (1f / sensitivitySlider.value) * 10f;
+		float runThreshold = (1f / sensitivitySlider.value) * 3f;
+		float jumpThreshold = (1f / sensitivitySlider.value) * 10f;
 
 
-		// At or below value1, the player stops. Between the thresholds, the player runs at 5. At
-		// or above value2, the player jumps with vertical speed loudness/3, but only while
-		// vertical velocity is exactly 0; otherwise the player just runs.
-		if (loudness <= value1 || loudness >= value2)
+		// At or below runThreshold, the player stops. Between the thresholds, the player runs at 5.
+		// At or above jumpThreshold, the player jumps with vertical speed loudness/3, but only
+		// while vertical velocity is exactly 0; otherwise the player just runs.
+		if (loudness <= runThreshold || loudness >= jumpThreshold)
 		{
-			if (loudness >= value2 && rb.velocity.y == 0)
+			if (loudness >= jumpThreshold && rb.velocity.y == 0)
 			{
 				rb.velocity = new Vector2(5.0f, loudness / 3);
 			}
-			else if (loudness > value1)
+			else if (loudness > runThreshold)
 			{
 				rb.velocity = new Vector2(5.0f, rb.velocity.y);
 			}
