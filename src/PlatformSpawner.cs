@@ -252,22 +252,22 @@ public class PlatformSpawner : MonoBehaviour
 	{
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject parralaxInstance;
+			GameObject parallaxInstance;
 			if (i % 2 == 0)
 			{
-				parralaxInstance = Instantiate(tree);
+				parallaxInstance = Instantiate(tree);
 
 			}
 			else
 			{
-				parralaxInstance = Instantiate(tree2);
+				parallaxInstance = Instantiate(tree2);
 
 			}
 			GameObject go = allParallax.GetChild(allParallax.childCount - 1).gameObject;
 			// Even and odd iterations alternate the two tree prefabs. The spacing is a float from
 			// 14 to 20.
-			parralaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + Random.Range(14f, 20f), -2.54f, 1.3f);
-			parralaxInstance.transform.SetParent(allParallax);
+			parallaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + Random.Range(14f, 20f), -2.54f, 1.3f);
+			parallaxInstance.transform.SetParent(allParallax);
 		}
 
 
@@ -278,12 +278,12 @@ public class PlatformSpawner : MonoBehaviour
 	{
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject parralaxInstance;
+			GameObject parallaxInstance;
 
-			parralaxInstance = Instantiate(tube);
+			parallaxInstance = Instantiate(tube);
 			GameObject go = allParallax2.GetChild(allParallax2.childCount - 1).gameObject;
-			parralaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + Random.Range(20f, 25f), -2.51f, 2.00f);
-			parralaxInstance.transform.SetParent(allParallax2);
+			parallaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + Random.Range(20f, 25f), -2.51f, 2.00f);
+			parallaxInstance.transform.SetParent(allParallax2);
 		}
 
 
@@ -293,14 +293,14 @@ public class PlatformSpawner : MonoBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject parralaxInstance;
+			GameObject backgroundInstance;
 
-			parralaxInstance = Instantiate(back);
+			backgroundInstance = Instantiate(back);
 			GameObject go = allBackground.GetChild(allBackground.childCount - 1).gameObject;
 			// Background tiles are 24.39 units apart, so each one starts where the previous one
 			// ends.
-			parralaxInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + 24.39f , 0.88f, 2.5f);
-			parralaxInstance.transform.SetParent(allBackground);
+			backgroundInstance.transform.localPosition = new Vector3(go.transform.localPosition.x + 24.39f , 0.88f, 2.5f);
+			backgroundInstance.transform.SetParent(allBackground);
 		}
 
 
