@@ -10,7 +10,7 @@ using GoogleMobileAds.Api;
 public class AdManager : MonoBehaviour
 {
 
-    private int cpt;
+    private int interstitialCallCount;
     private static AdManager instance = null;
     private InterstitialAd interstitial;
     private static NativeExpressAdView nativeExpressAdView;
@@ -93,11 +93,11 @@ public class AdManager : MonoBehaviour
     
     public void ShowInterstitial()
     {
-        // Only every other call shows an ad. With cpt starting at 0, calls 1, 3 and 5 try to show
-        // one, and calls 2 and 4 only count.
-        if (cpt % 2 == 0)
+        // Only every other call shows an ad. With interstitialCallCount starting at 0, calls 1, 3
+        // and 5 try to show one, and calls 2 and 4 only count.
+        if (interstitialCallCount % 2 == 0)
         {
-            cpt++;
+            interstitialCallCount++;
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
@@ -113,7 +113,7 @@ public class AdManager : MonoBehaviour
         }
         else
         {
-            cpt++;
+            interstitialCallCount++;
         }
     }
 

@@ -34,21 +34,21 @@ public class Enemy : MonoBehaviour
 	{
 		// This is the probe point at the top of the leading edge: back along transform.right by
 		// half the width, then up by half the height. Movement is along -right.
-		Vector2 lineCast = myTrans.position.toVector2 () - myTrans.right.toVector2 () * myWidth + Vector2.up * myHeight;
+		Vector2 lineCastPos = myTrans.position.toVector2 () - myTrans.right.toVector2 () * myWidth + Vector2.up * myHeight;
 
 
-		Debug.DrawLine (lineCast, lineCast + Vector2.down);
+		Debug.DrawLine (lineCastPos, lineCastPos + Vector2.down);
 
-		bool isDown = Physics2D.Linecast (lineCast, lineCast + Vector2.down, enemyMask);
+		bool isDown = Physics2D.Linecast (lineCastPos, lineCastPos + Vector2.down, enemyMask);
 
-		Debug.DrawLine (lineCast, lineCast - myTrans.right.toVector2 () * 0.05f);
+		Debug.DrawLine (lineCastPos, lineCastPos - myTrans.right.toVector2 () * 0.05f);
 
-		bool isRight = Physics2D.Linecast (lineCast, lineCast - myTrans.right.toVector2 () * 0.05f, enemyMask);
+		bool isBlocked = Physics2D.Linecast (lineCastPos, lineCastPos - myTrans.right.toVector2 () * 0.05f, enemyMask);
 
 		// The enemy turns 180° about Y when no enemyMask collider lies within one unit below the
 		// probe, or one lies within 0.05 ahead. This keeps it from walking off ledges or into
 		// walls.
-		if (isDown == false || isRight == true) {
+		if (isDown == false || isBlocked == true) {
 
 			Vector3 currentRotation = myTrans.eulerAngles;
 

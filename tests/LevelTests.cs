@@ -77,11 +77,11 @@ public class LevelTests : Play
 	public void EnemyWalksToTheEdgeOrAWallAndBack(bool wall, float turn)
 	{
 		PlatformSpawner spawner = Find<PlatformSpawner>("PlatformSpawner");
-		GameObject platform = (GameObject)Object.Instantiate(spawner.platformenemy3);
+		GameObject platform = Object.Instantiate(spawner.platformenemy3);
 		platform.transform.localPosition = new Vector3(100, -7, 0);
 		if (wall)
 		{
-			GameObject block = (GameObject)Object.Instantiate(spawner.platform);
+			GameObject block = Object.Instantiate(spawner.platform);
 			block.transform.localPosition = new Vector3(98.5f, -7, 0);
 			block.transform.localScale = new Vector3(1, 6, 1);
 		}

@@ -93,7 +93,7 @@ public class PlayerTests : Play
 	[InlineData(true)]
 	public void TouchingAnEnemyEndsTheGame(bool enemyIsSecondChild)
 	{
-		GameObject platform = (GameObject)Object.Instantiate(Find<PlatformSpawner>("PlatformSpawner").platformenemy);
+		GameObject platform = Object.Instantiate(Find<PlatformSpawner>("PlatformSpawner").platformenemy);
 		platform.transform.localPosition = new Vector3(400, -7, 0);
 		Transform enemy = platform.transform.GetChild(0);
 		if (enemyIsSecondChild)
